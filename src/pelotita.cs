@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class pelotita : MonoBehaviour
+{
+
+
+	public bool isLeft;
+	public bool isRight;
+	public float speed = 10f;
+	public Transform player;
+
+	// Use this for initialization
+	void Start () 
+	{
+
+		player = GameObject.FindGameObjectWithTag("Player").transform;
+
+
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+		if(isRight)
+		{
+		Vector3 dir1 = new Vector3(1,0,0);
+		player.GetComponent<Rigidbody>().AddForce (dir1*speed*Time.deltaTime);
+			print("Moving Right");
+		}
+
+
+		if(isLeft)
+		{
+			Vector3 dir = new Vector3(-1,0,0);
+			player.GetComponent<Rigidbody>().AddForce (dir*speed*Time.deltaTime);
+			print("Moving Right");
+		}
+	}
+
+
+
+
+	public void Left()
+	{
+
+		isLeft = true;
+	}
+
+
+	public void Right()
+	{
+		
+		isRight = true;
+	}
+
+
+	public void CancelLeft()
+	{
+		
+		isLeft = false;
+	}
+
+
+	public void CancelRight()
+	{
+		
+		isRight = false;
+	}
+
+}
