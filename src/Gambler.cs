@@ -541,6 +541,7 @@ public class Gambler : MonoBehaviour
 		int num = betNum -= 1;
 		totalAmountText.text = betAmounts[num] + " GOLD BACK";
 		thrower.ResetCPU ();
+		uIScript.AddCoins (betAmounts[num]);
 		print ("Refunding " + betAmounts[num] + " Gold");
 
 		if (thrower.hasAds) {

@@ -108,7 +108,8 @@ public class Thrower : MonoBehaviour {
 					CPUTimerRight = 0;
 					cpuRight = false;
 
-
+					fwdForce = powerValue.value;
+					upForce = upPowerValue.value;
 					Invoke("Launch",2);
 					gambler.TurnClockPanelOff();
 
@@ -248,8 +249,8 @@ public class Thrower : MonoBehaviour {
 	public void AddHit()
 	{
 
-		hitText.text = hits.ToString();
 		hits++;
+		hitText.text = hits.ToString();
 
 
 

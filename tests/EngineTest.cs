@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,5 +30,20 @@ public abstract class EngineTest : IDisposable
 		var go = new GameObject(name);
 		go.transform.position = position;
 		return go.AddComponent<T>();
+	}
+}
+
+/// <summary>A test on the main scene as the start builds it, driven by typed commands.</summary>
+public abstract class SceneTest : EngineTest
+{
+	protected SceneTest(string appstore = "google") => Program.Boot(appstore);
+
+	protected static T Get<T>(string name) => Engine.objects.First(g => g.name == name).GetComponent<T>();
+	protected static GameObject Get(string name) => Engine.objects.First(g => g.name == name);
+
+	protected static void Type(params string[] lines)
+	{
+		foreach (var line in lines)
+			Program.Run(line);
 	}
 }
