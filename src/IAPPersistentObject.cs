@@ -216,7 +216,7 @@ bool billingIsSupported;
 			if(productIDIN == "twoDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",3000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",3000);
 				
 			}
 			
@@ -224,7 +224,7 @@ bool billingIsSupported;
 			if(productIDIN == "fiveDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",10000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",10000);
 				
 			}
 			
@@ -232,7 +232,7 @@ bool billingIsSupported;
 			if(productIDIN == "tenDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",30000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",30000);
 				
 			}	
 
@@ -240,14 +240,14 @@ bool billingIsSupported;
 			if(productIDIN == "twentyDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",100000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",100000);
 				
 			}	
 
 			if(productIDIN == "fiftyDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",1000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",1000000);
 
 
 				Debug.Log ("#####################player Made A Purchase On Amazon#############");
@@ -257,7 +257,7 @@ bool billingIsSupported;
 			if(productIDIN == "hundredDollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",5000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",5000000);
 				
 			}	
 			
@@ -268,50 +268,50 @@ bool billingIsSupported;
 		else if(PlayerPrefs.GetString("appstore")== "google")
 		{
 			
-			if(productIDIN == "twodollar")
+			if(productIDIN == "ragdollcitytwodollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",3000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",3000);
 				
 			}
 			
 			
-			if(productIDIN == "fivedollar")
+			if(productIDIN == "ragdollcityfivedollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",10000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",10000);
 				
 			}
 			
 			
-			if(productIDIN == "tendollar")
+			if(productIDIN == "ragdollcitytendollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",30000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",30000);
 				
 			}	
 			
 			
-			if(productIDIN == "twentydollar")
+			if(productIDIN == "ragdollcitytwentydollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",100000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",100000);
 				
 			}	
 			
-			if(productIDIN == "fiftydollar")
+			if(productIDIN == "ragdollcityfiftydollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",1000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",1000000);
 
 				Debug.Log ("#####################player Made A Purchase On Google or IOS #############");
 				
 			}	
 			
-			if(productIDIN == "hundreddollar")
+			if(productIDIN == "ragdollcityhundreddollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",5000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",5000000);
 				
 			}	
 
@@ -322,50 +322,50 @@ bool billingIsSupported;
 			else if(PlayerPrefs.GetString("appstore")== "ios")
 		{
 			
-			if(productIDIN == "twodollar")
+			if(productIDIN == "ragdollcitytwodollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",3000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",3000);
 				
 			}
 			
 			
-			if(productIDIN == "fivedollar")
+			if(productIDIN == "ragdollcityfivedollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",10000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",10000);
 				
 			}
 			
 			
-			if(productIDIN == "tendollar")
+			if(productIDIN == "ragdollcitytendollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",30000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",30000);
 				
 			}	
 			
 			
-			if(productIDIN == "twentydollar")
+			if(productIDIN == "ragdollcitytwentydollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",100000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",100000);
 				
 			}	
 			
-			if(productIDIN == "fiftydollar")
+			if(productIDIN == "ragdollcityfiftydollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",1000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",1000000);
 
 				Debug.Log ("#####################player Made A Purchase On Google or IOS #############");
 				
 			}	
 			
-			if(productIDIN == "hundreddollar")
+			if(productIDIN == "ragdollcityhundreddollar")
 			{
 				
-				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("addCash",5000000);
+				GameObject.FindGameObjectWithTag("CashScript").BroadcastMessage("AddCoins",5000000);
 				
 			}	
 			

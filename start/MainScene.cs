@@ -49,7 +49,11 @@ public static class MainScene
 	{
 		// The persistent objects outlive a reload of this scene, so they are built once.
 		if (GameObject.Find("IAPPersistentObject") == null)
+		{
 			Obj<IAPPersistentObject>("IAPPersistentObject");
+			Obj<ChartboostPersistentObject>("ChartboostPersistentObject");
+		}
+		Obj<AppLovingSettings>("AppLovingSettings");
 
 		var cam = Obj("Main Camera", new Vector3(0, 10, -20));
 		cam.tag = "MainCamera";
@@ -95,6 +99,7 @@ public static class MainScene
 		thrower.followCamPositions = Enumerable.Repeat(new Vector3(0, 3, -6), 9).ToArray();
 		thrower.director = director;
 		thrower.gambler = gambler;
+		thrower.hasAds = true;
 		follow.thrower = thrower;
 
 		gambler.uIScript = ui;

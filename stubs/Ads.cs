@@ -12,10 +12,10 @@ public static class AppLovin
 
 public static class ChartboostAndroid
 {
-	internal static readonly Dictionary<string, float> requests = new Dictionary<string, float>();
+	internal static readonly Dictionary<string, double> requests = new Dictionary<string, double>();
 
-	public static void cacheRewardedVideo(string location) => requests.TryAdd(location, Time.time);
-	public static bool hasCachedRewardedVideo(string location) => requests.TryGetValue(location, out var asked) && Time.time >= asked + 1;
+	public static void cacheRewardedVideo(string location) => requests.TryAdd(location, Engine.now);
+	public static bool hasCachedRewardedVideo(string location) => requests.TryGetValue(location, out var asked) && Engine.now + 1e-6 >= asked + 1;
 
 	/// <summary>A cached video is shown once.</summary>
 	public static void showRewardedVideo(string location)

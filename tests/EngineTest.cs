@@ -36,7 +36,16 @@ public abstract class EngineTest : IDisposable
 /// <summary>A test on the main scene as the start builds it, driven by typed commands.</summary>
 public abstract class SceneTest : EngineTest
 {
-	protected SceneTest(string appstore = "google") => Program.Boot(appstore);
+	protected SceneTest() => Boot("google");
+
+	/// <summary>A new run: the start-up advert not yet shown, the store set as the start's argument.</summary>
+	protected void Boot(string appstore)
+	{
+		Engine.Reset();
+		AppLovingSettings.shown = false;
+		log.GetStringBuilder().Clear();
+		Program.Boot(appstore);
+	}
 
 	protected static T Get<T>(string name) => Engine.objects.First(g => g.name == name).GetComponent<T>();
 	protected static GameObject Get(string name) => Engine.objects.First(g => g.name == name);
