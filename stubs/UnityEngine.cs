@@ -42,7 +42,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+		public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
 		public static void DontDestroyOnLoad(Object target) => (target as GameObject ?? ((Component)target).gameObject).keep = true;
 	}
 

@@ -124,8 +124,10 @@ public class RoundTests : SceneTest
 		Type("UI_Script RemoveCoins 150");
 		Throw();
 		var body = thrower.rbToThrow;
-		Type("Thrower BackToMenu");
+		Type("Thrower DisapearNow");
 		Assert.True(body == null && Get("DisapearEffect").activeSelf);
+		Type("Thrower BackToMenu", "Thrower Ended");
+		Assert.True(thrower.endPanel.activeSelf && !thrower.painPanel.activeSelf);
 		Assert.Equal(100, ui.gold);
 		Assert.False(director.levelPanels[0].activeSelf);
 		Type("wait 1");

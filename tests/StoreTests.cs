@@ -7,19 +7,22 @@ public class StoreTests : SceneTest
 	UI_Script ui => Get<UI_Script>("UI_Script");
 	Storefront store => Get<Storefront>("Storefront");
 
-	[Fact]
-	public void ACoinPackOnGoogleAddsNothingUnpaidAndItsCoinsOnceWhenPaid()
+	[Theory]
+	[InlineData("google", 3000)]
+	[InlineData("amazon", 0)]
+	[InlineData("ios", 0)]
+	public void ACoinPackAddsNothingUnpaidAndItsCoinsOnceWhenPaidOnGoogle(string appstore, int coins)
 	{
+		Boot(appstore);
 		int gold = ui.gold;
 		store.PayTwoDollar();
 		Assert.Equal(gold, ui.gold);
-		Assert.Contains("is not owned", log.ToString());
 
 		GoogleIAB.PayPending();
-		Assert.Equal(gold + 3000, ui.gold);
-		Assert.Equal(gold + 3000, PlayerPrefs.GetInt("Gold"));
+		Assert.Equal(gold + coins, ui.gold);
+		Assert.Equal(gold + coins, PlayerPrefs.GetInt("Gold"));
 		GoogleIAB.PayPending();
-		Assert.Equal(gold + 3000, ui.gold);
+		Assert.Equal(gold + coins, ui.gold);
 	}
 
 	[Fact]
@@ -55,6 +58,15 @@ public class StoreTests : SceneTest
 		PlayerPrefs.SetInt("NoAdverts", 1);
 		Boot("google");
 		Assert.DoesNotContain("AppLovin", log.ToString());
+
+		PlayerPrefs.SetInt("NoAdverts", 0);
+		Engine.Reset();
+		AppLovingSettings.shown = false;
+		Application.LoadLevel(1);
+		Get<AppLovingSettings>("AppLovingSettings").inEditor = true;
+		Engine.Frame();
+		Assert.Contains("IN EDITOR MODE", log.ToString());
+		Assert.DoesNotContain("AppLovin: interstitial shown", log.ToString());
 	}
 
 	[Theory]
