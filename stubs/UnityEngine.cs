@@ -10,8 +10,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int count;
-		internal readonly int id = ++count;
+		internal static int count;
+		internal int id = ++count;
 		internal bool destroyed, keep;
 		public string name;
 
@@ -83,6 +83,7 @@ namespace UnityEngine
 		internal void Attach(Component c)
 		{
 			c.gameObject = this;
+			c.id = ++count;
 			c.name = name;
 			c.destroyed = false;
 			if (c is MonoBehaviour mb)
