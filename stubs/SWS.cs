@@ -56,9 +56,13 @@ namespace SWS
 				return;
 			var way = waypoints[next] - transform.position;
 			float step = speed * Time.deltaTime;
-			transform.position = way.magnitude <= step ? waypoints[next] : transform.position + way.normalized * step;
-			if (way.magnitude <= step)
+			if (way.magnitude > step)
+				transform.position += way.normalized * step;
+			else
+			{
+				transform.position = waypoints[next];
 				next = (next + 1) % waypoints.Length;
+			}
 		}
 
 		public void Stop() => stopped = true;

@@ -317,7 +317,8 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Debug.LogError((e.InnerException ?? e).GetType().Name + ": " + (e.InnerException ?? e).Message + " in " + mb.GetType().Name + "." + name);
+				var error = e.InnerException ?? e;
+				Debug.LogError(error.GetType().Name + ": " + error.Message + " in " + mb.GetType().Name + "." + name);
 			}
 			return true;
 		}
