@@ -20,9 +20,10 @@ public class CashSpawner : MonoBehaviour {
 	void OnEnable(){
 		timerReset = timer;
 
-		moneys = new List<GameObject>();
+		if(moneys == null)
+			moneys = new List<GameObject>();
 
-		for(int i = 0; i < pooledAmount; i++){
+		for(int i = moneys.Count; i < pooledAmount; i++){
 			GameObject g = Instantiate(cash[Random.Range(0, cash.Length)]);
 			g.SetActive(false);
 			moneys.Add(g);
@@ -62,12 +63,12 @@ public class CashSpawner : MonoBehaviour {
 		// counts.
 		for(int i = 0; i < moneys.Count; i++){
 			if(moneys[i].activeInHierarchy == false){
+				moneys[i].SetActive(true);
 				// Clears old motion so a reused note starts fresh before the downward push.
 				moneys[i].GetComponent<Rigidbody>().velocity = Vector3.zero;
 				moneys[i].GetComponent<Rigidbody>().AddForce(Vector3.down*1500);
 				moneys[i].transform.position = transform.position;
 				moneys[i].transform.rotation = transform.rotation;
-				moneys[i].SetActive(true);
 				break;
 			}
 		}

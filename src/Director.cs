@@ -39,7 +39,7 @@ public class Director : MonoBehaviour {
 			// Eases rather than moving at a fixed speed: each frame covers a deltaTime share of
 			// the remaining gap, about 1.7% at 60 fps. Movement ends only through minDistance.
 			mainCam.position = Vector3.Lerp(mainCam.position, camPositions[camNum].position, Time.deltaTime);
-			mainCam.localEulerAngles = Vector3.Lerp(mainCam.localEulerAngles, camPositions[camNum].localEulerAngles, Time.deltaTime);
+			mainCam.localRotation = Quaternion.Lerp(mainCam.localRotation, camPositions[camNum].localRotation, Time.deltaTime);
 
 			distance = Vector3.Distance(mainCam.position, camPositions[camNum].position);
 

@@ -29,9 +29,10 @@ public class PooledScript : MonoBehaviour
 		
 		
 		
-		bloodObjs = new List<GameObject>(); 
+		if(bloodObjs == null)
+			bloodObjs = new List<GameObject>(); 
 		
-		for (int i = 0; i < pooledAmount; i++) 
+		for (int i = bloodObjs.Count; i < pooledAmount; i++) 
 		{ 
 			
 			GameObject obj = (GameObject)Instantiate(bloodObj);

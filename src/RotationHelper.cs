@@ -11,13 +11,13 @@ public class RotationHelper : MonoBehaviour
 		
 	/// <summary>
 	/// LocalAxisAdd adds rotation degrees about local X every duration seconds; the linear ease
-	/// keeps the speed even across restarts, and -1 loops forever.
+	/// keeps the speed even across loops, Incremental adds each loop onto the last, and -1 loops forever.
 	/// </summary>
 	void Start () 
 	{
 		transform.DORotate(new Vector3(rotation,0,0), duration, RotateMode.LocalAxisAdd)
 		.SetEase(Ease.Linear)
-		.SetLoops(-1);
+		.SetLoops(-1, LoopType.Incremental);
 
 	}
 

@@ -374,6 +374,7 @@ public class Thrower : MonoBehaviour {
 	public void CharacterOff()
 	{
 		pain = 0;
+		painInt = 0;
 
 		thrown = false;
 		canThrow = false;

@@ -60,19 +60,24 @@ public class UI_Script : MonoBehaviour {
 		{
             resetPrefs = false;
 			PlayerPrefs.DeleteAll();
+			gold = 0;
 		}
 
+		rateInt += PlayerPrefs.GetInt("RateInt");
 		if(rateInt >= 5)
 		{
 			rateInt = 0;
 			ratePanel.SetActive(true);
 		}
+		PlayerPrefs.SetInt("RateInt", rateInt);
 
 
+		firstTime = PlayerPrefs.GetInt("FirstTime") == 1;
 		if(gold < 200 && !firstTime)
 		{
 			
 			firstTime = true;
+			PlayerPrefs.SetInt("FirstTime", 1);
 			gold = 200;
 			PlayerPrefs.SetInt("Gold",gold);
 			
@@ -179,6 +184,10 @@ public class UI_Script : MonoBehaviour {
 	[ContextMenu ("CheckTreasure")]
 	public void CheckTreasure()
 	{
+		for(int i = 0; i < vaultGold.Length; i++)
+		{
+			vaultGold[i].SetActive(false);
+		}
 
 		if(gold > 1000)
 		{

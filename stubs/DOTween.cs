@@ -11,6 +11,8 @@ namespace DG.Tweening
 
 	public enum RotateMode { LocalAxisAdd }
 
+	public enum LoopType { Incremental }
+
 	public class Tween
 	{
 		internal static readonly List<Tween> running = new List<Tween>();
@@ -69,8 +71,8 @@ namespace DG.Tweening
 		/// <summary>Linear is the one ease here, and every tween's.</summary>
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
 
-		/// <summary>-1 loops for ever.</summary>
-		public static T SetLoops<T>(this T t, int loops) where T : Tween
+		/// <summary>-1 loops for ever; Incremental, the one loop type here, goes on from where the last loop ended.</summary>
+		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			t.loops = loops;
 			return t;

@@ -139,6 +139,7 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
+		public Quaternion localRotation { get => rotation; set => rotation = value; }
 
 		/// <summary>Turns about the local axes, in degrees.</summary>
 		public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers);

@@ -69,6 +69,16 @@ namespace UnityEngine
 			return Euler(new Vector3(-(float)(Math.Asin(f.y) * 180 / Math.PI), (float)(Math.Atan2(f.x, f.z) * 180 / Math.PI), 0));
 		}
 
+		/// <summary>Normalised blend from a towards b by t (0 to 1), the short way round.</summary>
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp(t, 0, 1);
+			float s = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0 ? -t : t;
+			var q = new Quaternion(a.x * (1 - t) + b.x * s, a.y * (1 - t) + b.y * s, a.z * (1 - t) + b.z * s, a.w * (1 - t) + b.w * s);
+			var length = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion(q.x / length, q.y / length, q.z / length, q.w / length);
+		}
+
 		public Vector3 eulerAngles
 		{
 			get

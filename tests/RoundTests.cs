@@ -24,6 +24,11 @@ public class RoundTests : SceneTest
 		Engine.Reset();
 		Program.Boot("google");
 		Assert.Equal(202, ui.gold);
+		Assert.False(ui.ratePanel.activeSelf);
+		Boot("google");
+		Boot("google");
+		Boot("google");
+		Assert.True(ui.ratePanel.activeSelf);
 	}
 
 	[Fact]
@@ -35,6 +40,10 @@ public class RoundTests : SceneTest
 		Assert.True(Get("Contestant3").activeSelf);
 		Assert.Equal(3, Get<Gambler>("Gambler").betNum);
 		Assert.True(Vector3.Distance(director.mainCam.position, director.camPositions[3].position) < 0.05f);
+		director.mainCam.eulerAngles = new Vector3(0, 350, 0);
+		director.camPositions[4].eulerAngles = new Vector3(0, 10, 0);
+		Type("Director GoTo_4");
+		Assert.InRange(director.mainCam.eulerAngles.y, 350.1f, 351);
 
 		var follow = Get<FollowTarget>("Main Camera");
 		Type("Director GoTo_8");
@@ -102,6 +111,14 @@ public class RoundTests : SceneTest
 		int mine = PlayerPrefs.GetInt("MyPain"), cpu = PlayerPrefs.GetInt("CPUPain");
 		Assert.Equal(mine > cpu ? "CONGRATULATIONS" : mine < cpu ? "UNFORTUNATELY" : "INCREDIBLE", Get<Gambler>("Gambler").youWonOrNotText.text);
 		Assert.Equal(cpu.ToString(), Get<Gambler>("Gambler").cpuAmount.text);
+	}
+
+	[Fact]
+	public void ACpuThrowWithNoImpactsScoresNoPain()
+	{
+		Type("Gambler BetOn_1", "Thrower AddPain 2", "Thrower EndTurn", "Thrower SaveCPUScore");
+		Assert.Equal(0, PlayerPrefs.GetInt("CPUPain"));
+		Assert.Equal("YOU TAKE HOME", Get<Gambler>("Gambler").youWonOrNotText2.text);
 	}
 
 	[Theory]
