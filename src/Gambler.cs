@@ -489,14 +489,13 @@ public class Gambler : MonoBehaviour
 		int cpuPainScore = PlayerPrefs.GetInt ("CPUPain");
 		yourAmount.text = "" + myPainScore;
 	cpuAmount.text = "" + cpuPainScore;
-		// This lowers betNum itself, not just a copy, so after a result betNum holds the 0-based
-		// index until the next BetOn_ sets it again. Each of YouLost, YouWon and ATie does this,
-		// so only one of them may run per bet.
-		int num = betNum -= 1;
+		// After a result betNum holds the 0-based index until the next BetOn_ sets it again.
+		// Each of YouLost, YouWon and ATie lowers it, so only one of them may run per bet.
+		betNum -= 1;
 		// No gold changes here; the stake was already removed when the bet was placed.
-		totalAmountText.text = betAmounts[num].ToString();
+		totalAmountText.text = betAmounts[betNum].ToString();
 		thrower.ResetCPU ();
-		print ("Removing " + betAmounts[num] + " Gold");
+		print ("Removing " + betAmounts[betNum] + " Gold");
 
 		if (thrower.hasAds) {
 			CallChartboost ();
@@ -515,16 +514,16 @@ public class Gambler : MonoBehaviour
 
 		//we need to double the bet result
 
-		int num = betNum -= 1;
+		betNum -= 1;
 			print ("Bet num i " + betNum);
 		// Example: a stake of 50 was removed at bet time; 100 is added here, a net gain of 50.
-		int test = betAmounts[betNum]* 2;
-		totalAmountText.text = test.ToString();
+		int payout = betAmounts[betNum]* 2;
+		totalAmountText.text = payout.ToString();
 
 		thrower.ResetCPU ();
 		//add the gold to the total
-		uIScript.AddCoins (test);
-		print ("Adding " + test  + " Gold");
+		uIScript.AddCoins (payout);
+		print ("Adding " + payout  + " Gold");
 		if (thrower.hasAds) {
 			CallChartboost ();
 		}
@@ -538,11 +537,11 @@ public class Gambler : MonoBehaviour
 		int cpuPainScore = PlayerPrefs.GetInt ("CPUPain");
 		yourAmount.text = "" + myPainScore;
 		cpuAmount.text = "" + cpuPainScore;
-		int num = betNum -= 1;
-		totalAmountText.text = betAmounts[num] + " GOLD BACK";
+		betNum -= 1;
+		totalAmountText.text = betAmounts[betNum] + " GOLD BACK";
 		thrower.ResetCPU ();
-		uIScript.AddCoins (betAmounts[num]);
-		print ("Refunding " + betAmounts[num] + " Gold");
+		uIScript.AddCoins (betAmounts[betNum]);
+		print ("Refunding " + betAmounts[betNum] + " Gold");
 
 		if (thrower.hasAds) {
 			CallChartboost ();
