@@ -35,7 +35,7 @@ public class PooledScript : MonoBehaviour
 		for (int i = bloodObjs.Count; i < pooledAmount; i++) 
 		{ 
 			
-			GameObject obj = (GameObject)Instantiate(bloodObj);
+			GameObject obj = Instantiate(bloodObj);
 			obj.SetActive(false);
 			
 			bloodObjs.Add(obj); 

@@ -163,7 +163,7 @@ public class Thrower : MonoBehaviour {
 		if(thrown)
 			return;
 
-		clone = (GameObject)Instantiate(rb_Player,n_Player[characterNum].transform.position,n_Player[characterNum].transform.rotation);
+		clone = Instantiate(rb_Player,n_Player[characterNum].transform.position,n_Player[characterNum].transform.rotation);
 		n_Player[characterNum].SetActive(false);
 		rbToThrow = GameObject.FindGameObjectWithTag("MainRB").GetComponent<Rigidbody>();
 		btns.SetActive(false);

@@ -26,20 +26,20 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			var go = (GameObject)(Object)original;
-			return (T)Instantiate(go, go.transform.position, go.transform.rotation);
+			return Instantiate(original, go.transform.position, go.transform.rotation);
 		}
 
 		/// <summary>A copy of the original's scripts and fields, in the scene, placed where asked.</summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var from = (GameObject)original;
+			var from = (GameObject)(Object)original;
 			var go = new GameObject(from.name + "(Clone)") { tag = from.tag, active = from.active };
 			go.transform.position = position;
 			go.transform.rotation = rotation;
 			foreach (var c in from.components.Where(c => !(c is Transform)))
 				go.Attach((Component)c.MemberwiseClone());
 			Engine.Wake(go);
-			return go;
+			return (T)(Object)go;
 		}
 
 		public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
