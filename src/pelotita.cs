@@ -24,16 +24,14 @@ public class pelotita : MonoBehaviour
 
 		if(isRight)
 		{
-		Vector3 dir1 = new Vector3(1,0,0);
-		player.GetComponent<Rigidbody>().AddForce (dir1*speed*Time.deltaTime);
+		player.GetComponent<Rigidbody>().AddForce (Vector3.right*speed*Time.deltaTime);
 			print("Moving Right");
 		}
 
 
 		if(isLeft)
 		{
-			Vector3 dir = new Vector3(-1,0,0);
-			player.GetComponent<Rigidbody>().AddForce (dir*speed*Time.deltaTime);
+			player.GetComponent<Rigidbody>().AddForce (Vector3.left*speed*Time.deltaTime);
 			print("Moving Right");
 		}
 	}
