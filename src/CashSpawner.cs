@@ -9,7 +9,7 @@ public class CashSpawner : MonoBehaviour {
 	public bool cashFlow;
 	public int pooledAmount = 20;
 
-	private int maxAmount;
+	private int amountSprayed;
 	private float timerReset;
 
 	private List<GameObject> moneys;
@@ -48,12 +48,12 @@ public class CashSpawner : MonoBehaviour {
 
 				// Counts spray ticks. With the defaults, spraying stops after 15 ticks of 0.3 s,
 				// about 4.5 s.
-				maxAmount += 1;
+				amountSprayed += 1;
 			}
 
-			if(maxAmount >= maximunAmount){
+			if(amountSprayed >= maximunAmount){
 				cashFlow = false;
-				maxAmount = 0;
+				amountSprayed = 0;
 			}
 		}
 	}
